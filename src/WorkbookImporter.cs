@@ -140,7 +140,7 @@ internal class WorkbookImporter
         if (writer == null)
         {
             ErrorMessage = "Impossibile creare il file di report";
-            return 0;
+            return 1;
         }
         // Italian culture makes the numbers use a comma decimal separator. That separator does not
         // clash with the semicolon field delimiter.
@@ -159,7 +159,7 @@ internal class WorkbookImporter
         }
         YewHolder.Instance(writer, "LIVELLETTA");
         ElmHolder.Instance(writer);
-        return 1;
+        return 0;
     }
 
     public void CloseDocument()

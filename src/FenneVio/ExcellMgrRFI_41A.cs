@@ -17,7 +17,7 @@ namespace FenneVio
         Workbook wb;
         Worksheet sh;
 
-        int indice = 16;
+        int indice = 100;
         int end = 100;
         BindingList<Model41A> mydatabind = new BindingList<Model41A>();
         string MsgErr_;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using CADInterfaceMgd;
 
 namespace FenneVio
 {
@@ -136,7 +135,7 @@ namespace FenneVio
                     else
                     {
                         //richiede più attenzione per il -
-                        if (s.Rv_sopraelev > 0)
+                        if (s.Sopraelev > 0)
                         {
                             var GEO_T = new GEO_Trasversale();
                             GEO_T.Progressiva = s.Prog;

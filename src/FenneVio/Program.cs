@@ -7,7 +7,7 @@ namespace FenneVio
     public static class Program
     {
         [STAThread]
-        public static void Start()
+        public static void Main()
         {
             HarborHolder.Head(new FormFenneVio());
         }
