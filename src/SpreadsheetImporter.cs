@@ -54,6 +54,7 @@ internal class SpreadsheetImporter {
 		worksheet = workbook.Worksheets.FirstOrDefault(sheet => AspenHolder.Ink.Invoke(sheet.Name, sheetName));
 		// Row indices are zero-based, so the count is one past the last used row index.
 		rowCount = worksheet.Cells.LastRowIndex + Module1.gt<int>(1495819982);
+		startRowIndex = Module1.gv<int>(-1733952671);
 		for (int row = Module1.gw<int>(1462617839); row < rowCount; row += Module1.gu<int>(-3947332))
 		{
 			// A row counts as the first data row when either of two columns, trimmed, matches its
@@ -68,8 +69,8 @@ internal class SpreadsheetImporter {
 		// Cleared before the start-row check, so a failed load also empties the list returned by
 		// the previous call, since that list is the same instance.
 		records.Clear();
-		// The start-row field starts out with the sentinel this compares against; a sheet where
-		// neither header check matches leaves it unchanged and the load fails.
+		// The start-row field is reset to the sentinel this compares against before the search; a
+		// sheet where neither header check matches leaves it unchanged and the load fails.
 		if (startRowIndex == Module1.gv<int>(-1733952671))
 		{
 			ErrorMessage = Module1.gv<string>(1609653364);

@@ -62,6 +62,7 @@ namespace FenneVio
         public BindingList<Model41A> Read(string sheetName)
         {
             mydatabind.Clear();
+            indice = 100;
 
             sh = wb.Worksheets.FirstOrDefault(b => b.Name == sheetName);
 
@@ -175,7 +176,7 @@ namespace FenneVio
             }
 
             sb.WriteLine("=================================================== ");
-            sb.WriteLine("=================================================== TRASVERSALE");
+            sb.WriteLine("=================================================== LONGITUDINALE");
 
             foreach (var v in pp.Longitudinale)
             {

@@ -77,16 +77,14 @@ namespace FenneVio
             Text = Dizionario.TrMsg("FenneVio");
             toolStripButton41A.Text = Dizionario.TrMsg("Read File Excel 41A");
             toolStripButton44.Text = Dizionario.TrMsg("Read File Excel 42_ExpImpChiodiŘ");
-            toolStripButtonWrite.Text = Dizionario.TrMsg("Read File Excel 43_ExpImpChiodiĹ");
+            toolStripButtonWrite.Text = Dizionario.TrMsg("Write GEO");
             toolStripButtonLayer.Text = Dizionario.TrMsg("Generate Layer CSO");
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 
         private void ReadFile41A(string b)
         {
-            Verbose = false;
             DialogResult dialogResult = DialogResult.Cancel;
-            mgrExcel = new ExcellMgrRFI_41A();
             OpenFileDialog openFileDialog = new OpenFileDialog();
             openFileDialog.Filter = "Excel Files (*.xlsx)|*.xlsx";
             if (b != null)
@@ -106,6 +104,13 @@ namespace FenneVio
                 return;
             }
 
+            Verbose = false;
+            if (mgrExcel != null)
+            {
+                mgrExcel.CloseExcel();
+            }
+
+            mgrExcel = new ExcellMgrRFI_41A();
             toolStripStatusLabel1.ToolTipText = openFileDialog.FileName;
             toolStripStatusLabel1.Text = Dizionario.TrMsg("File: ") + openFileDialog.FileName;
             // A null list means the workbook could not be opened. The Excel manager is closed on
@@ -128,7 +133,7 @@ namespace FenneVio
             }
             else
             {
-                FormAskSheet formAskSheet = new FormAskSheet("41A_RfiExportT61C", list);
+                using FormAskSheet formAskSheet = new FormAskSheet("41A_RfiExportT61C", list);
                 // keepOnTop mirrors the docked mode, so the sheet picker is not hidden behind a
                 // topmost main window.
                 formAskSheet.TopMost = keepOnTop;
@@ -206,7 +211,7 @@ namespace FenneVio
             }
             else
             {
-                FormAskSheet formAskSheet = new FormAskSheet("42_ExpImpChiodiŘ", list);
+                using FormAskSheet formAskSheet = new FormAskSheet("42_ExpImpChiodiŘ", list);
                 if (formAskSheet.ShowDialog() != DialogResult.OK)
                 {
                     mgr42.CloseDocument();
@@ -238,8 +243,6 @@ namespace FenneVio
 
         private void ReadFile44(string b)
         {
-            b04PointSquare = false;
-            mgr43 = new WorkbookImporter();
             DialogResult dialogResult = DialogResult.Cancel;
             OpenFileDialog openFileDialog = new OpenFileDialog();
             openFileDialog.Filter = "Excel Files (*.xlsx;*.xlsm)|*.xlsx;*.xlsm";
@@ -262,6 +265,13 @@ namespace FenneVio
                 return;
             }
 
+            b04PointSquare = false;
+            if (mgr43 != null)
+            {
+                mgr43.CloseDocument();
+            }
+
+            mgr43 = new WorkbookImporter();
             toolStripStatusLabel2.ToolTipText = openFileDialog.FileName;
             toolStripStatusLabel2.Text = Dizionario.TrMsg("File: ") + openFileDialog.FileName;
             List<string> list = mgr43.GetSheetNames(openFileDialog.FileName);
@@ -279,7 +289,7 @@ namespace FenneVio
             }
             else
             {
-                FormAskSheet formAskSheet = new FormAskSheet("42_B04_PuntiDiControlloGPS44", list);
+                using FormAskSheet formAskSheet = new FormAskSheet("42_B04_PuntiDiControlloGPS44", list);
                 formAskSheet.TopMost = keepOnTop;
                 if (formAskSheet.ShowDialog() != DialogResult.OK)
                 {

@@ -207,8 +207,8 @@ namespace FenneVio
         /// </summary>
         private int Longitudinali()
         {
-            // The same GEO_Longitudinale instance can be added to the list several times. Later
-            // assignments to gl change every entry that refers to it.
+            // Each row adds one new GEO_Longitudinale; a sloped row after a point without "pf"
+            // also moves the previous record to its midpoint.
             int i = 0;
             int ret = 0;
             Boolean prima = true;
@@ -222,7 +222,7 @@ namespace FenneVio
                 if (s.Pend_livelletta == 0)
                 {
                     // A new record starts on the first row, or after a point whose PN_alt contains
-                    // "pf" but not "pfa". Otherwise the current record is appended again.
+                    // "pf" but not "pfa". Otherwise the row still gets a record of its own.
                     if (prima == true || pending_zero == false)
                     {
                         gl = new GEO_Longitudinale();
@@ -237,6 +237,11 @@ namespace FenneVio
                     }
                     else
                     {
+                        gl = new GEO_Longitudinale();
+                        gl.Progressiva = s.Prog;
+                        gl.R_Verticale = -s.R_alt;
+                        gl.Lunghezza = s.Sv_alt;
+                        gl.Codice_Livello = System.Convert.ToInt16("1");
                         _GEO_Longitudinale.Add(gl);
                     }
 
@@ -282,22 +287,23 @@ namespace FenneVio
 
                     if (nuovo == false)
                     {
-                        // Midpoint between the record start and this row. For example, with
-                        // Progressiva 100 and Prog 140, Lunghezza becomes 20 and Progressiva
-                        // becomes 120.
+                        // The current record, already in the list, moves to the midpoint between
+                        // its start and this row. For example, with Progressiva 100 and Prog 140,
+                        // Lunghezza becomes 20 and Progressiva becomes 120. This row then starts a
+                        // record of its own, so those values stay.
                         gl.Lunghezza = (s.Prog - gl.Progressiva) / 2;
                         gl.Progressiva = gl.Progressiva + gl.Lunghezza;
+                        gl = new GEO_Longitudinale();
+                        gl.Progressiva = s.Prog;
                         _GEO_Longitudinale.Add(gl);
                     }
 
-                    // These assignments overwrite the values set just above on the same instance,
-                    // which is then added once more.
+                    // The row's own record, added once above, takes its slope values.
                     gl.R_Verticale = -s.R_alt;
                     gl.Lunghezza = s.Sv_alt;
                     gl.Pendenza = s.Pend_livelletta;
                     // -1 marks a sloped segment; 1 marks a level one.
                     gl.Codice_Livello = System.Convert.ToInt16("-1");
-                    _GEO_Longitudinale.Add(gl);
 
 
                     if (s.PN_alt.ToLower().Contains("pf") == true)

@@ -28,6 +28,25 @@ public class JobTests : IDisposable
 		=> (T)typeof(FormFenneVio).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
 
 	/// <summary>
+	/// Runs a loader as its toolbar button does, and cancels the file dialog once it shows.
+	/// </summary>
+	private void CallAndCancel(string method)
+	{
+		using var timer = new Timer { Interval = 100 };
+		timer.Tick += (s, e) =>
+		{
+			foreach (Form open in Application.OpenForms)
+				if (open != form)
+				{
+					open.DialogResult = DialogResult.Cancel;
+					break;
+				}
+		};
+		timer.Start();
+		Call(method, new object[] { null });
+	}
+
+	/// <summary>
 	/// The form looks beside Application.ExecutablePath: FenneVio.exe when the program runs, the
 	/// test host here, whose build output holds the same files.
 	/// </summary>
@@ -40,6 +59,7 @@ public class JobTests : IDisposable
 		Assert.Equal(typeof(Program).GetMethod("Main"), typeof(Program).Assembly.EntryPoint);
 		Assert.Equal("FenneVio", form.Text);
 		Assert.Equal("Read File Excel 41A", Field<ToolStripButton>("toolStripButton41A").Text);
+		Assert.Equal("Write GEO", Field<ToolStripButton>("toolStripButtonWrite").Text);
 		Assert.False(Field<ToolStripButton>("toolStripButton42").Visible);
 		Assert.True(Field<ToolStripButton>("toolStripButtonLayer").Visible);
 		Assert.Equal("Ready", Field<ToolStripStatusLabel>("toolStripStatusLabel1").Text);
@@ -56,6 +76,11 @@ public class JobTests : IDisposable
 		Assert.Equal(150.5, rows[1].Prog);
 		Assert.Equal("Chainage", Field<DataGridView>("dataGridView1").Columns[6].HeaderText);
 		Assert.Equal("File: " + path, Field<ToolStripStatusLabel>("toolStripStatusLabel1").Text);
+
+		var loaded = Field<ExcellMgrRFI_41A>("mgrExcel");
+		CallAndCancel("ReadFile41A");
+		Assert.Same(loaded, Field<ExcellMgrRFI_41A>("mgrExcel"));
+		Assert.True(Field<bool>("Verbose"));
 	}
 
 	[Fact]
@@ -67,6 +92,11 @@ public class JobTests : IDisposable
 		Assert.Equal(2, rows.Count);
 		Assert.Equal("MARKER", rows[0].PosPF);
 		Assert.Equal(1210.5, rows[1].Prog);
+
+		var loaded = Field<WorkbookImporter>("mgr43");
+		CallAndCancel("ReadFile44");
+		Assert.Same(loaded, Field<WorkbookImporter>("mgr43"));
+		Assert.True(Field<bool>("b04PointSquare"));
 	}
 
 	[Fact]

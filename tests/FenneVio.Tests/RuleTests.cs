@@ -74,7 +74,9 @@ public class RuleTests
 		Assert.Null(mgr.Initialize(CompoundFileWithoutWorkbook()));
 		Assert.Equal("Incompatible data stream. Please select a file with data.", mgr.MsgErr);
 
-		mgr = Open41A(Xls(("NoPN", new[] { new object[] { "title" }, Row41A("P1", 1, 1, "sx", 1, 1, 0, "a", 1, 1) })));
+		// The PN row found in one sheet is not taken for another that has none.
+		mgr = Open41A(Xls(Sheet41A(), ("NoPN", new[] { new object[] { "title" }, Row41A("P1", 1, 1, "sx", 1, 1, 0, "a", 1, 1) })));
+		Assert.Equal(2, mgr.Read("41A").Count);
 		Assert.Null(mgr.Read("NoPN"));
 		Assert.Equal("Start row not found in the selected sheet.", mgr.MsgErr);
 
@@ -107,9 +109,8 @@ public class RuleTests
 			"100,000R_LP -500,00000   R_LP  S_LP 0,08 S_LP 0  107",
 			"150,500R_LP -800,00000   R_LP  S_LP 0,06 S_LP 0  0",
 			"=================================================== ",
-			"=================================================== TRASVERSALE",
+			"=================================================== LONGITUDINALE",
 			"100,000R_LP -3000,00000   Prog  Curva 10,00Pend   0,00000  CodiceLivello 1",
-			"150,500R_LP -5000,00000   Prog  Curva 20,00Pend   2,50000  CodiceLivello -1",
 			"150,500R_LP -5000,00000   Prog  Curva 20,00Pend   2,50000  CodiceLivello -1",
 			"=================================================== ",
 			"",
@@ -140,6 +141,30 @@ public class RuleTests
 		Assert.Contains("Trovato un 'rg' al progressivo: 4\r\n", geo.MsgErr);
 		Assert.Contains("Trovato un 'rg' al progressivo: 5. Forzato a 120", geo.MsgErr);
 		Assert.Contains("Trovato un 'pfa' al progressivo: 5\r\n", geo.MsgErr);
+	}
+
+	[Fact]
+	public void GeoData_EachRowGetsItsOwnLongitudinalRecord()
+	{
+		Model41A Row(string pnAlt, double prog, double pend, double rAlt, double svAlt)
+			=> new Model41A { PN_plan = "P", R_plan = 0, Rotaia_sopraelev = "", PN_alt = pnAlt, Prog = prog, Pend_livelletta = pend, R_alt = rAlt, Sv_alt = svAlt };
+		var geo = new GEO_Data();
+
+		geo.Convert(new BindingList<Model41A>
+		{
+			Row("pf1", 100, 0, 3000, 10),
+			Row("v1", 110, 0, 4000, 20),
+			Row("pf2", 120, 0, 5000, 30),
+			Row("v2", 130, 0, 6000, 40),
+			Row("pf3", 170, 2, 7000, 50),
+		});
+
+		// The sloped row after "v2" moves v2's record to the midpoint and keeps its own values apart.
+		Assert.Equal(new[]
+		{
+			(100.0, -3000.0, 10.0, 0.0, 1), (110, -4000, 20, 0, 1), (120, -5000, 30, 0, 1),
+			(150, -6000, 20, 0, 1), (170, -7000, 50, 2, -1),
+		}, geo.Longitudinale.Select(l => (l.Progressiva, l.R_Verticale, l.Lunghezza, l.Pendenza, l.Codice_Livello)));
 	}
 
 	[Fact]
