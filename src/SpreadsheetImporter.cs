@@ -2,8 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using System.Runtime.CompilerServices;
-using Holders;
+using System.IO;
+using ExcelLibrary.CompoundDocumentFormat;
+using ExcelLibrary.SpreadSheet;
 
 /// <summary>
 /// Holds one opened workbook, its chosen sheet and the records read from it; GetWorksheetNames must
@@ -19,23 +20,22 @@ internal class SpreadsheetImporter {
 		}
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	public List<string> GetWorksheetNames(string fileName)
 	{
 		// Stored before opening so that a later export writes beside this same source file.
 		FilePath = fileName;
 		try
 		{
-			document = KudzuHolder.Instance.Invoke(FilePath);
+			document = CompoundDocument.Load(FilePath);
 		}
 		catch (Exception ex)
 		{
-			ErrorMessage = SorrelHolder.Instance.Invoke(ex);
+			ErrorMessage = ex.Message;
 			return null;
 		}
 		// A workbook stream missing from the compound file is reported as an error rather than
 		// thrown.
-		byte[] workbookData = ElderHolder.Instance.Invoke(document, Module1.gu<string>(462501836));
+		byte[] workbookData = document.GetStreamData(Module1.gu<string>(462501836));
 		if (workbookData == null)
 		{
 			ErrorMessage = Module1.gw<string>(509861909);
@@ -43,15 +43,14 @@ internal class SpreadsheetImporter {
 		}
 		// Replaces any workbook from an earlier call; worksheet and record state still refer to
 		// the previous file until LoadRecords runs again.
-		workbook = QuinceHolder.Instance.Invoke(ValleyHolder.Instance.Invoke(workbookData));
+		workbook = WorkbookDecoder.Decode(new MemoryStream(workbookData));
 		return workbook.Worksheets.Select(sheet => sheet.Name).ToList();
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	public BindingList<FenneVio.Model41B> LoadRecords(string sheetName)
 	{
 		// Throws on the next line if no sheet name matches, because the lookup can return null.
-		worksheet = workbook.Worksheets.FirstOrDefault(sheet => AspenHolder.Ink.Invoke(sheet.Name, sheetName));
+		worksheet = workbook.Worksheets.FirstOrDefault(sheet => sheet.Name == sheetName);
 		// Row indices are zero-based, so the count is one past the last used row index.
 		rowCount = worksheet.Cells.LastRowIndex + Module1.gt<int>(1495819982);
 		startRowIndex = Module1.gv<int>(-1733952671);
@@ -59,8 +58,8 @@ internal class SpreadsheetImporter {
 		{
 			// A row counts as the first data row when either of two columns, trimmed, matches its
 			// expected text; the search stops at the first such row.
-			if (AspenHolder.Ink.Invoke(XylemHolder.Secondary.Invoke(BravoHolder.Instance.Invoke(BellHolder.Instance.Invoke(JulietHolder.Instance.Invoke(worksheet.Cells, row), Module1.gu<int>(-3947332)))), Module1.gw<string>(-1702354914))
-				|| AspenHolder.Ink.Invoke(XylemHolder.Secondary.Invoke(BravoHolder.Instance.Invoke(BellHolder.Instance.Invoke(JulietHolder.Instance.Invoke(worksheet.Cells, row), Module1.gx<int>(-714980731)))), Module1.gx<string>(-556225996)))
+			if (worksheet.Cells.GetRow(row).GetCell(Module1.gu<int>(-3947332)).StringValue.Trim() == Module1.gw<string>(-1702354914)
+				|| worksheet.Cells.GetRow(row).GetCell(Module1.gx<int>(-714980731)).StringValue.Trim() == Module1.gx<string>(-556225996))
 			{
 				startRowIndex = row;
 				break;
@@ -80,20 +79,20 @@ internal class SpreadsheetImporter {
 		// convert aborts the whole load with null, not just that row.
 		for (int rowIndex = startRowIndex; rowIndex < rowCount; rowIndex += Module1.gt<int>(1495819982))
 		{
-			ExcelLibrary.SpreadSheet.Row row = JulietHolder.Instance.Invoke(worksheet.Cells, rowIndex);
+			Row row = worksheet.Cells.GetRow(rowIndex);
 			FenneVio.Model41B record = new FenneVio.Model41B();
 			try
 			{
-				record.NomePF = BravoHolder.Instance.Invoke(BellHolder.Instance.Invoke(row, Module1.gw<int>(1462617839)));
-				record.PosPF = BravoHolder.Instance.Invoke(BellHolder.Instance.Invoke(row, Module1.gv<int>(1014175404)));
-				record.Prog = YucaHolder.Instance.Invoke(BravoHolder.Instance.Invoke(BellHolder.Instance.Invoke(row, Module1.gt<int>(-2102826460))));
-				record.DistH = YucaHolder.Instance.Invoke(BravoHolder.Instance.Invoke(BellHolder.Instance.Invoke(row, Module1.gw<int>(1656634395))));
-				record.DistV = YucaHolder.Instance.Invoke(BravoHolder.Instance.Invoke(BellHolder.Instance.Invoke(row, Module1.gu<int>(-1596077382))));
-				record.Sopraelev = YucaHolder.Instance.Invoke(BravoHolder.Instance.Invoke(BellHolder.Instance.Invoke(row, Module1.gv<int>(383795852))));
+				record.NomePF = row.GetCell(Module1.gw<int>(1462617839)).StringValue;
+				record.PosPF = row.GetCell(Module1.gv<int>(1014175404)).StringValue;
+				record.Prog = Convert.ToDouble(row.GetCell(Module1.gt<int>(-2102826460)).StringValue);
+				record.DistH = Convert.ToDouble(row.GetCell(Module1.gw<int>(1656634395)).StringValue);
+				record.DistV = Convert.ToDouble(row.GetCell(Module1.gu<int>(-1596077382)).StringValue);
+				record.Sopraelev = Convert.ToDouble(row.GetCell(Module1.gv<int>(383795852)).StringValue);
 			}
 			catch (Exception ex)
 			{
-				ErrorMessage = SorrelHolder.Instance.Invoke(ex);
+				ErrorMessage = ex.Message;
 				return null;
 			}
 			records.Add(record);
@@ -101,36 +100,34 @@ internal class SpreadsheetImporter {
 		return records;
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	public int ExportRecordsToFile()
 	{
-		string directory = XylemHolder.Tertiary.Invoke(FilePath);
-		string fileName = XylemHolder.Quinary.Invoke(FilePath);
-		System.IO.StreamWriter writer = QuartzHolder.Instance.Invoke(ZinniaHolder.Instance.Invoke(directory, Module1.gw<string>(1559443148), fileName, Module1.gt<string>(62477102)));
+		string directory = Path.GetDirectoryName(FilePath);
+		string fileName = Path.GetFileNameWithoutExtension(FilePath);
+		StreamWriter writer = File.CreateText(string.Concat(directory, Module1.gw<string>(1559443148), fileName, Module1.gt<string>(62477102)));
 		if (writer == null)
 		{
 			ErrorMessage = Module1.gt<string>(-1678748760);
 			return Module1.gt<int>(-1116018811);
 		}
-		YewHolder.Instance.Invoke(writer, Module1.gx<string>(1272164094));
-		YewHolder.Instance.Invoke(writer, Module1.gu<string>(-688986905));
+		writer.WriteLine(Module1.gx<string>(1272164094));
+		writer.WriteLine(Module1.gu<string>(-688986905));
 		IEnumerator<FenneVio.Model41B> enumerator = records.GetEnumerator();
 		try
 		{
-			while (LarkspurHolder.Instance.Invoke(enumerator))
+			while (enumerator.MoveNext())
 			{
 				FenneVio.Model41B record = enumerator.Current;
 				string name = record.NomePF;
 				// Names over the length limit are cut so they fit the fixed-width column of the
 				// line format.
-				if (FactoryHolder.Factory.Invoke(record.NomePF) > Module1.gu<int>(-174253182))
+				if (record.NomePF.Length > Module1.gu<int>(-174253182))
 				{
-					name = ConverterHolder.Converter.Invoke(record.NomePF, Module1.gt<int>(-1116018811), Module1.gv<int>(1524988990));
+					name = record.NomePF.Substring(Module1.gt<int>(-1116018811), Module1.gv<int>(1524988990));
 				}
-				XylemHolder.Quaternary.Invoke(record.PosPF);
 				string firstPositionField;
 				string secondPositionField;
-				if (AspenHolder.Ink.Invoke(XylemHolder.Secondary.Invoke(record.PosPF), Module1.gt<string>(824522401)))
+				if (record.PosPF.Trim() == Module1.gt<string>(824522401))
 				{
 					firstPositionField = secondPositionField = Module1.gv<string>(393340581);
 				}
@@ -159,20 +156,20 @@ internal class SpreadsheetImporter {
 				values[Module1.gt<int>(510707241)] = Module1.gx<string>(-1883934385);
 				values[Module1.gw<int>(1398067633)] = Module1.gu<string>(707061770);
 				values[Module1.gx<int>(1478087711)] = Module1.gw<string>(301628976);
-				string line = ProviderHolder.wb(format, values);
-				YewHolder.Instance.Invoke(writer, line);
+				string line = string.Format(format, values);
+				writer.WriteLine(line);
 			}
 		}
 		finally
 		{
 			if (enumerator != null)
 			{
-				BasilHolder.Instance.Invoke(enumerator);
+				enumerator.Dispose();
 			}
 		}
 		// The closing line is written only after every record, then the writer is closed.
-		YewHolder.Instance.Invoke(writer, Module1.gw<string>(737434351));
-		ElmHolder.Instance.Invoke(writer);
+		writer.WriteLine(Module1.gw<string>(737434351));
+		writer.Close();
 		return Module1.gx<int>(-714980731);
 	}
 
@@ -183,7 +180,7 @@ internal class SpreadsheetImporter {
 	{
 		if (document != null)
 		{
-			HemlockHolder.Instance.Invoke(document);
+			document.Dispose();
 		}
 		document = null;
 	}

@@ -4,10 +4,8 @@ using System.ComponentModel;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using ExcelLibrary.CompoundDocumentFormat;
 using ExcelLibrary.SpreadSheet;
-using Holders;
 
 /// <summary>
 /// Loads survey points from one sheet of a workbook and writes them out as a semicolon-separated
@@ -43,41 +41,39 @@ internal class WorkbookImporter
         }
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public List<string> GetSheetNames(string b)
     {
         // The path is kept because WriteReport takes the report folder and name from it.
         filePath = b;
         try
         {
-            compoundDocument = KudzuHolder.Instance(filePath);
+            compoundDocument = CompoundDocument.Load(filePath);
         }
         catch (Exception ex)
         {
-            ErrorMessage = SorrelHolder.Instance(ex);
+            ErrorMessage = ex.Message;
             return null;
         }
-        byte[] workbookData = ElderHolder.Instance(compoundDocument, "Workbook");
+        byte[] workbookData = compoundDocument.GetStreamData("Workbook");
         if (workbookData == null)
         {
             ErrorMessage = "Nessun foglio trovato sul file";
             return null;
         }
-        workbook = QuinceHolder.Instance(ValleyHolder.Instance(workbookData));
+        workbook = WorkbookDecoder.Decode(new MemoryStream(workbookData));
         return Enumerable.ToList(Enumerable.Select(workbook.Worksheets, (Worksheet sheet) => sheet.Name));
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public BindingList<FenneVio.Model42C> LoadRecords(string b)
     {
         // If no sheet matches, worksheet is null and the next line throws.
-        worksheet = Enumerable.FirstOrDefault(workbook.Worksheets, (Worksheet sheet) => AspenHolder.Ink(sheet.Name, b));
+        worksheet = Enumerable.FirstOrDefault(workbook.Worksheets, (Worksheet sheet) => sheet.Name == b);
         rowCount = worksheet.Cells.LastRowIndex + 1;
         headerRowIndex = 0;
         for (int index = 0; index < rowCount; index++)
         {
-            if (AspenHolder.Ink(XylemHolder.Secondary(BravoHolder.Instance(BellHolder.Instance(JulietHolder.Instance(worksheet.Cells, index), 1))), "MARKER")
-                || AspenHolder.Ink(XylemHolder.Secondary(BravoHolder.Instance(BellHolder.Instance(JulietHolder.Instance(worksheet.Cells, index), 1))), "VALIDA"))
+            if (worksheet.Cells.GetRow(index).GetCell(1).StringValue.Trim() == "MARKER"
+                || worksheet.Cells.GetRow(index).GetCell(1).StringValue.Trim() == "VALIDA")
             {
                 headerRowIndex = index;
                 break;
@@ -95,29 +91,29 @@ internal class WorkbookImporter
         // that fails to parse aborts the whole load.
         for (int rowIndex = headerRowIndex; rowIndex < rowCount; rowIndex++)
         {
-            Row row = JulietHolder.Instance(worksheet.Cells, rowIndex);
+            Row row = worksheet.Cells.GetRow(rowIndex);
             FenneVio.Model42C model42C = new FenneVio.Model42C();
             try
             {
-                model42C.NomePF = XylemHolder.Quaternary(BravoHolder.Instance(BellHolder.Instance(row, 0)));
+                model42C.NomePF = row.GetCell(0).StringValue;
                 // A point name longer than 10 stops the load with nothing returned, not just the
                 // skipping of that row.
-                if (FactoryHolder.Factory(model42C.NomePF) > 10)
+                if (model42C.NomePF.Length > 10)
                 {
-                    ErrorMessage = HotelHolder.Instance("PF ", model42C.NomePF, " ha un pssizioni che eccede le dimensioni dichiarate nel decueto");
+                    ErrorMessage = "PF " + model42C.NomePF + " ha un pssizioni che eccede le dimensioni dichiarate nel decueto";
                     return null;
                 }
-                model42C.PosPF = XylemHolder.Quaternary(BravoHolder.Instance(BellHolder.Instance(row, 1)));
-                model42C.Prog = YucaHolder.Instance(BravoHolder.Instance(BellHolder.Instance(row, 2)));
-                model42C.DistH = YucaHolder.Instance(BravoHolder.Instance(BellHolder.Instance(row, 3)));
-                model42C.DistV = YucaHolder.Instance(BravoHolder.Instance(BellHolder.Instance(row, 4)));
+                model42C.PosPF = row.GetCell(1).StringValue;
+                model42C.Prog = Convert.ToDouble(row.GetCell(2).StringValue);
+                model42C.DistH = Convert.ToDouble(row.GetCell(3).StringValue);
+                model42C.DistV = Convert.ToDouble(row.GetCell(4).StringValue);
                 // When column 7 matches "SSE", the cant is forced to 0 and column 5 is not read.
-                model42C.Sopraelev = AspenHolder.Ink(XylemHolder.Quaternary(BravoHolder.Instance(BellHolder.Instance(row, 7))), "SSE") ? 0.0 : YucaHolder.Instance(BravoHolder.Instance(BellHolder.Instance(row, 5)));
-                model42C.Rotaia_Sopraelev = XylemHolder.Quaternary(BravoHolder.Instance(BellHolder.Instance(row, 6)));
+                model42C.Sopraelev = row.GetCell(7).StringValue == "SSE" ? 0.0 : Convert.ToDouble(row.GetCell(5).StringValue);
+                model42C.Rotaia_Sopraelev = row.GetCell(6).StringValue;
             }
             catch (Exception ex)
             {
-                ErrorMessage = SorrelHolder.Instance(ex);
+                ErrorMessage = ex.Message;
                 return null;
             }
             records.Add(model42C);
@@ -125,18 +121,16 @@ internal class WorkbookImporter
         return records;
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public int WriteReport(string b)
     {
-        StreamWriter writer = null;
         if (b == null)
         {
-            b = XylemHolder.Tertiary(filePath);
+            b = Path.GetDirectoryName(filePath);
         }
-        string fileName = XylemHolder.Quinary(filePath);
+        string fileName = Path.GetFileNameWithoutExtension(filePath);
         // The report is named FIX_ followed by the name taken from the source path, with a .csv
         // extension.
-        writer = QuartzHolder.Instance(ZinniaHolder.Instance(b, "\\FIX_", fileName, ".csv"));
+        StreamWriter writer = File.CreateText(string.Concat(b, "\\FIX_", fileName, ".csv"));
         if (writer == null)
         {
             ErrorMessage = "Impossibile creare il file di report";
@@ -144,21 +138,21 @@ internal class WorkbookImporter
         }
         // Italian culture makes the numbers use a comma decimal separator. That separator does not
         // clash with the semicolon field delimiter.
-        CultureInfo culture = QuarryHolder.Instance("it-IT");
+        CultureInfo culture = CultureInfo.GetCultureInfo("it-IT");
         // The header lines end in an explicit \r on top of whatever line ending the writer call
         // adds.
-        YewHolder.Instance(writer, "DATA;PLANIMETRIA\r");
-        YewHolder.Instance(writer, "PF;PROGR;Dz;Db;DEV;RIF DE;RIF H;RISERVATO;q;qR;dp;qO;qRO;dpO;S;SR;SO;I;IR;IO\r");
+        writer.WriteLine("DATA;PLANIMETRIA\r");
+        writer.WriteLine("PF;PROGR;Dz;Db;DEV;RIF DE;RIF H;RISERVATO;q;qR;dp;qO;qRO;dpO;S;SR;SO;I;IR;IO\r");
         FenneVio.FIX_Data fIX_Data = new FenneVio.FIX_Data();
         fIX_Data.Convert(records);
         foreach (FenneVio.FIX_Element item in fIX_Data.Fix_list)
         {
             // There are 18 values per row, while the header names 20 columns.
             string value = string.Format(culture, "{0};{1};{2};{3};{4};{5};{6};{7};{8};{9};{10};{11};{12};{13};{14};{15};{16};{17}", item.progressiva, item.nomePF, item.attivo, item.rif_do, item.rif_Ho, item.riservato, item.do_teorico, item.do_reale, item.do_r_t, item.Ho_teorico, item.Ho_reale, item.Ho_r_t, item.s_teorico, item.s_reale, item.s_r_t, item.dpali_teorico, item.dpali_reale, item.dpali_r_t);
-            YewHolder.Instance(writer, value);
+            writer.WriteLine(value);
         }
-        YewHolder.Instance(writer, "LIVELLETTA");
-        ElmHolder.Instance(writer);
+        writer.WriteLine("LIVELLETTA");
+        writer.Close();
         return 0;
     }
 
@@ -166,7 +160,7 @@ internal class WorkbookImporter
     {
         if (compoundDocument != null)
         {
-            HemlockHolder.Instance(compoundDocument);
+            compoundDocument.Dispose();
         }
         compoundDocument = null;
     }

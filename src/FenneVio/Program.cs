@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Holders;
 
 namespace FenneVio
 {
@@ -9,7 +8,7 @@ namespace FenneVio
         [STAThread]
         public static void Main()
         {
-            HarborHolder.Head(new FormFenneVio());
+            Application.Run(new FormFenneVio());
         }
     }
 }
