@@ -57,7 +57,6 @@ namespace FenneVio
         private SplitContainer splitContainer3;
         private SplitContainer splitContainer4;
         private ToolStripButton toolStripButtonLayer;
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 
         public FormFenneVio()
         {
@@ -80,7 +79,6 @@ namespace FenneVio
             toolStripButtonWrite.Text = Dizionario.TrMsg("Write GEO");
             toolStripButtonLayer.Text = Dizionario.TrMsg("Generate Layer CSO");
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 
         private void ReadFile41A(string b)
         {
@@ -170,7 +168,6 @@ namespace FenneVio
             Verbose = true;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ReadFile42(string b)
         {
             c6negZcaColoroPlanoCA = false;
@@ -239,7 +236,6 @@ namespace FenneVio
             c6negZcaColoroPlanoCA = true;
             toolStripStatusLabel2.Text = "File: " + openFileDialog.FileName;
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 
         private void ReadFile44(string b)
         {
@@ -358,7 +354,6 @@ namespace FenneVio
         {
             ReadFile44(null);
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 
         private void dataGridView1_DragEnter(object b, DragEventArgs e)
         {
@@ -367,7 +362,6 @@ namespace FenneVio
                 e.Effect = DragDropEffects.Copy;
             }
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 
         private void dataGridView1_DragDrop(object b, DragEventArgs e)
         {
@@ -379,7 +373,6 @@ namespace FenneVio
                 ReadFile41A(text);
             }
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 
         private void clearToolStripMenuItem1_Click(object b, EventArgs e)
         {
@@ -387,7 +380,6 @@ namespace FenneVio
             toolStripStatusLabel1.Text = msgReady;
             Verbose = false;
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 
         private void dataGridView2_DragEnter(object b, DragEventArgs e)
         {
@@ -396,7 +388,6 @@ namespace FenneVio
                 e.Effect = DragDropEffects.Copy;
             }
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 
         private void dataGridView2_DragDrop(object b, DragEventArgs e)
         {
@@ -407,7 +398,6 @@ namespace FenneVio
                 ReadFile44(text);
             }
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 
         private void clearToolStripMenuItem2_Click(object b, EventArgs e)
         {
@@ -415,7 +405,6 @@ namespace FenneVio
             toolStripStatusLabel2.Text = CurSheetName43;
             b04PointSquare = false;
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 
         private void toolStripButtonWrite_Click(object b, EventArgs e)
         {
@@ -502,7 +491,6 @@ namespace FenneVio
                 MessageBox.Show(Dizionario.TrMsg(mgr43.ErrorMessage), Dizionario.TrMsg("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 
         private string SelectOutputFolder(string b)
         {
@@ -517,7 +505,6 @@ namespace FenneVio
 
             return null;
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 
         private void toolStripLabelWeb_Click(object b, EventArgs e)
         {
@@ -530,7 +517,6 @@ namespace FenneVio
             {
             }
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 
         private void toolStripButtonGuide_Click(object b, EventArgs e)
         {
@@ -549,7 +535,6 @@ namespace FenneVio
             formInfo.TopMost = keepOnTop;
             formInfo.Show();
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 
         private void toolStripButtonDock_Click(object b, EventArgs e)
         {
@@ -568,7 +553,6 @@ namespace FenneVio
                 keepOnTop = false;
             }
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 
         private void toolStripButtonLayer_Click(object b, EventArgs e)
         {
@@ -606,7 +590,6 @@ namespace FenneVio
 
             base.Dispose(disposing);
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 
         private void InitializeComponent()
         {

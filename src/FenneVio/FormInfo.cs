@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using System.Drawing.Imaging;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 namespace FenneVio;
@@ -22,7 +21,6 @@ public class FormInfo : Form
 
 	private PictureBox pictureBox1;
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void InitializeComponent()
 	{
 		btnContinue = new Button();
@@ -69,7 +67,6 @@ public class FormInfo : Form
 		ResumeLayout();
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	public FormInfo(string b)
 	{
 		InitializeComponent();
