@@ -38,7 +38,7 @@ namespace FenneVio
 
             // Cross-level records are built before longitudinal ones; the two passes share only
             // the input rows.
-            int res = Trasversali();
+            Trasversali();
             ret = Longitudinali();
 
             return ret;
@@ -117,8 +117,8 @@ namespace FenneVio
 
                             var GEO_T = new GEO_Trasversale();
                             GEO_T.Progressiva = s.Prog;
-                            GEO_T.R_LP = System.Convert.ToDouble(-s.R_plan);
-                            GEO_T.S_LP = System.Convert.ToDouble(s.Sopraelev) / 1000;
+                            GEO_T.R_LP = -s.R_plan;
+                            GEO_T.S_LP = s.Sopraelev / 1000;
                             if (s.Rotaia_sopraelev.ToLower().Contains("rg") == true || s.Rotaia_sopraelev.ToLower().Contains("rp") == true)
                             {
                                 GEO_T.Codice_Sopraelev = 107;
@@ -140,7 +140,7 @@ namespace FenneVio
                             var GEO_T = new GEO_Trasversale();
                             GEO_T.Progressiva = s.Prog;
                             GEO_T.R_LP = -s.R_plan;
-                            GEO_T.S_LP = System.Convert.ToDouble(s.Sopraelev)/1000;
+                            GEO_T.S_LP = s.Sopraelev/1000;
                             res++;
                             _GEO_Trasversale.Add(GEO_T);
                         }
@@ -179,7 +179,7 @@ namespace FenneVio
                                     GEO_T.S_LP = s.Sopraelev / 1000;
                                 else
                                     GEO_T.S_LP = 0;
-                                GEO_T.Codice_All = System.Convert.ToInt16("1");
+                                GEO_T.Codice_All = 1;
                                 GEO_T.Codice_Sopraelev = 120;
                                 res++;
                                 _GEO_Trasversale.Add(GEO_T);
@@ -209,7 +209,6 @@ namespace FenneVio
         {
             // Each row adds one new GEO_Longitudinale; a sloped row after a point without "pf"
             // also moves the previous record to its midpoint.
-            int i = 0;
             int ret = 0;
             Boolean prima = true;
             bool pendStart = false;
@@ -231,7 +230,7 @@ namespace FenneVio
                         gl.R_Verticale = -s.R_alt;
                         gl.Lunghezza = s.Sv_alt;
                         gl.Pendenza = 0;
-                        gl.Codice_Livello = System.Convert.ToInt16("1");
+                        gl.Codice_Livello = 1;
                         _GEO_Longitudinale.Add(gl);
                         prima = false;
                     }
@@ -241,7 +240,7 @@ namespace FenneVio
                         gl.Progressiva = s.Prog;
                         gl.R_Verticale = -s.R_alt;
                         gl.Lunghezza = s.Sv_alt;
-                        gl.Codice_Livello = System.Convert.ToInt16("1");
+                        gl.Codice_Livello = 1;
                         _GEO_Longitudinale.Add(gl);
                     }
 
@@ -303,7 +302,7 @@ namespace FenneVio
                     gl.Lunghezza = s.Sv_alt;
                     gl.Pendenza = s.Pend_livelletta;
                     // -1 marks a sloped segment; 1 marks a level one.
-                    gl.Codice_Livello = System.Convert.ToInt16("-1");
+                    gl.Codice_Livello = -1;
 
 
                     if (s.PN_alt.ToLower().Contains("pf") == true)
