@@ -41,10 +41,10 @@ internal class WorkbookImporter
         }
     }
 
-    public List<string> GetSheetNames(string b)
+    public List<string> GetSheetNames(string fileName)
     {
         // The path is kept because WriteReport takes the report folder and name from it.
-        filePath = b;
+        filePath = fileName;
         try
         {
             compoundDocument = CompoundDocument.Load(filePath);
@@ -61,13 +61,13 @@ internal class WorkbookImporter
             return null;
         }
         workbook = WorkbookDecoder.Decode(new MemoryStream(workbookData));
-        return Enumerable.ToList(Enumerable.Select(workbook.Worksheets, (Worksheet sheet) => sheet.Name));
+        return workbook.Worksheets.Select(sheet => sheet.Name).ToList();
     }
 
-    public BindingList<FenneVio.Model42C> LoadRecords(string b)
+    public BindingList<FenneVio.Model42C> LoadRecords(string sheetName)
     {
         // If no sheet matches, worksheet is null and the next line throws.
-        worksheet = Enumerable.FirstOrDefault(workbook.Worksheets, (Worksheet sheet) => sheet.Name == b);
+        worksheet = workbook.Worksheets.FirstOrDefault(sheet => sheet.Name == sheetName);
         rowCount = worksheet.Cells.LastRowIndex + 1;
         headerRowIndex = 0;
         for (int index = 0; index < rowCount; index++)
@@ -121,16 +121,16 @@ internal class WorkbookImporter
         return records;
     }
 
-    public int WriteReport(string b)
+    public int WriteReport(string folder)
     {
-        if (b == null)
+        if (folder == null)
         {
-            b = Path.GetDirectoryName(filePath);
+            folder = Path.GetDirectoryName(filePath);
         }
         string fileName = Path.GetFileNameWithoutExtension(filePath);
         // The report is named FIX_ followed by the name taken from the source path, with a .csv
         // extension.
-        StreamWriter writer = File.CreateText(string.Concat(b, "\\FIX_", fileName, ".csv"));
+        StreamWriter writer = File.CreateText(string.Concat(folder, "\\FIX_", fileName, ".csv"));
         if (writer == null)
         {
             ErrorMessage = "Impossibile creare il file di report";
@@ -143,9 +143,9 @@ internal class WorkbookImporter
         // adds.
         writer.WriteLine("DATA;PLANIMETRIA\r");
         writer.WriteLine("PF;PROGR;Dz;Db;DEV;RIF DE;RIF H;RISERVATO;q;qR;dp;qO;qRO;dpO;S;SR;SO;I;IR;IO\r");
-        FenneVio.FIX_Data fIX_Data = new FenneVio.FIX_Data();
-        fIX_Data.Convert(records);
-        foreach (FenneVio.FIX_Element item in fIX_Data.Fix_list)
+        FenneVio.FIX_Data fixData = new FenneVio.FIX_Data();
+        fixData.Convert(records);
+        foreach (FenneVio.FIX_Element item in fixData.Fix_list)
         {
             // There are 18 values per row, while the header names 20 columns.
             string value = string.Format(culture, "{0};{1};{2};{3};{4};{5};{6};{7};{8};{9};{10};{11};{12};{13};{14};{15};{16};{17}", item.progressiva, item.nomePF, item.attivo, item.rif_do, item.rif_Ho, item.riservato, item.do_teorico, item.do_reale, item.do_r_t, item.Ho_teorico, item.Ho_reale, item.Ho_r_t, item.s_teorico, item.s_reale, item.s_r_t, item.dpali_teorico, item.dpali_reale, item.dpali_r_t);

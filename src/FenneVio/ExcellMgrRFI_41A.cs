@@ -52,7 +52,7 @@ namespace FenneVio
 
             wb = WorkbookDecoder.Decode(new MemoryStream(bytes));
 
-            return wb.Worksheets.Select(b => b.Name).ToList();
+            return wb.Worksheets.Select(sheet => sheet.Name).ToList();
         }
 
         /// <summary>
@@ -64,7 +64,7 @@ namespace FenneVio
             mydatabind.Clear();
             indice = 100;
 
-            sh = wb.Worksheets.FirstOrDefault(b => b.Name == sheetName);
+            sh = wb.Worksheets.FirstOrDefault(sheet => sheet.Name == sheetName);
 
             // LastRowIndex is zero-based, so adding 1 makes the loops below cover the final row.
             end = sh.Cells.LastRowIndex + 1;

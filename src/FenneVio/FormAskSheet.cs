@@ -63,10 +63,10 @@ public class FormAskSheet : Form
 		ResumeLayout();
 	}
 
-	public FormAskSheet(string b, List<string> sheets)
+	public FormAskSheet(string title, List<string> sheets)
 	{
 		InitializeComponent();
-		Text = b;
+		Text = title;
 		comboSheets.Items.AddRange(sheets.ToArray());
 		comboSheets.SelectedIndex = 0;
 	}

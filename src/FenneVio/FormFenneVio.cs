@@ -18,11 +18,11 @@ namespace FenneVio
 
         private WorkbookImporter mgr43;
 
-        private bool Verbose = false;
+        private bool loaded41A = false;
 
-        private bool c6negZcaColoroPlanoCA = false;
+        private bool loaded42 = false;
 
-        private bool b04PointSquare = false;
+        private bool loaded44 = false;
 
         private string msgReady, CurSheetName42, CurSheetName43;
 
@@ -80,14 +80,14 @@ namespace FenneVio
             toolStripButtonLayer.Text = Dizionario.TrMsg("Generate Layer CSO");
         }
 
-        private void ReadFile41A(string b)
+        private void ReadFile41A(string fileName)
         {
             DialogResult dialogResult = DialogResult.Cancel;
             OpenFileDialog openFileDialog = new OpenFileDialog();
             openFileDialog.Filter = "Excel Files (*.xlsx)|*.xlsx";
-            if (b != null)
+            if (fileName != null)
             {
-                openFileDialog.FileName = b;
+                openFileDialog.FileName = fileName;
                 dialogResult = DialogResult.OK;
             }
             else
@@ -102,7 +102,7 @@ namespace FenneVio
                 return;
             }
 
-            Verbose = false;
+            loaded41A = false;
             if (mgrExcel != null)
             {
                 mgrExcel.CloseExcel();
@@ -122,12 +122,12 @@ namespace FenneVio
                 return;
             }
 
-            string text;
+            string sheet;
             // A single worksheet is used directly. With several, the user picks one in
             // FormAskSheet, and cancelling that dialog closes the workbook.
             if (list.Count <= 1)
             {
-                text = list[0];
+                sheet = list[0];
             }
             else
             {
@@ -141,10 +141,10 @@ namespace FenneVio
                     return;
                 }
 
-                text = formAskSheet.Sheet;
+                sheet = formAskSheet.Sheet;
             }
 
-            BindingList<Model41A> bindingList = mgrExcel.Read(text);
+            BindingList<Model41A> bindingList = mgrExcel.Read(sheet);
             if (bindingList == null)
             {
                 MessageBox.Show(Dizionario.TrMsg(mgrExcel.MsgErr), Dizionario.TrMsg("Error on loading table"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -165,18 +165,18 @@ namespace FenneVio
             dataGridView1.Columns[7].HeaderText = Dizionario.TrMsg("Task");
             dataGridView1.Columns[8].HeaderText = Dizionario.TrMsg("Disk Name");
             dataGridView1.Columns[9].HeaderText = Dizionario.TrMsg("Disk Status");
-            Verbose = true;
+            loaded41A = true;
         }
 
-        private void ReadFile42(string b)
+        private void ReadFile42(string fileName)
         {
-            c6negZcaColoroPlanoCA = false;
+            loaded42 = false;
             mgr42 = new SpreadsheetImporter();
             DialogResult dialogResult = DialogResult.Cancel;
             OpenFileDialog openFileDialog = new OpenFileDialog();
-            if (b != null)
+            if (fileName != null)
             {
-                openFileDialog.FileName = b;
+                openFileDialog.FileName = fileName;
                 dialogResult = DialogResult.OK;
             }
             else
@@ -201,10 +201,10 @@ namespace FenneVio
                 return;
             }
 
-            string text;
+            string sheet;
             if (list.Count <= 1)
             {
-                text = list[0];
+                sheet = list[0];
             }
             else
             {
@@ -215,10 +215,10 @@ namespace FenneVio
                     return;
                 }
 
-                text = formAskSheet.Sheet;
+                sheet = formAskSheet.Sheet;
             }
 
-            BindingList<Model41B> bindingList = mgr42.LoadRecords(text);
+            BindingList<Model41B> bindingList = mgr42.LoadRecords(sheet);
             if (bindingList == null)
             {
                 MessageBox.Show(mgr42.ErrorMessage, "Error on loading table", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -233,18 +233,18 @@ namespace FenneVio
             dataGridView2.Columns[3].HeaderText = "X";
             dataGridView2.Columns[4].HeaderText = "Y";
             dataGridView2.Columns[5].HeaderText = "Z";
-            c6negZcaColoroPlanoCA = true;
+            loaded42 = true;
             toolStripStatusLabel2.Text = "File: " + openFileDialog.FileName;
         }
 
-        private void ReadFile44(string b)
+        private void ReadFile44(string fileName)
         {
             DialogResult dialogResult = DialogResult.Cancel;
             OpenFileDialog openFileDialog = new OpenFileDialog();
             openFileDialog.Filter = "Excel Files (*.xlsx;*.xlsm)|*.xlsx;*.xlsm";
-            if (b != null)
+            if (fileName != null)
             {
-                openFileDialog.FileName = b;
+                openFileDialog.FileName = fileName;
                 dialogResult = DialogResult.OK;
             }
             else
@@ -261,7 +261,7 @@ namespace FenneVio
                 return;
             }
 
-            b04PointSquare = false;
+            loaded44 = false;
             if (mgr43 != null)
             {
                 mgr43.CloseDocument();
@@ -315,14 +315,14 @@ namespace FenneVio
             dataGridView2.Columns[4].HeaderText = Dizionario.TrMsg("Position Y");
             dataGridView2.Columns[5].HeaderText = Dizionario.TrMsg("Position Z");
             dataGridView2.Columns[6].HeaderText = Dizionario.TrMsg("Chainage");
-            b04PointSquare = true;
+            loaded44 = true;
         }
 
         /// <summary>
         /// Each importer may hold an open workbook. Each one is closed here if it was ever created,
         /// whether or not its load succeeded.
         /// </summary>
-        private void FormFenneVio_FormClosing(object b, FormClosingEventArgs e)
+        private void FormFenneVio_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (mgrExcel != null)
             {
@@ -340,22 +340,22 @@ namespace FenneVio
             }
         }
 
-        private void toolStripButton41A_Click(object b, EventArgs e)
+        private void toolStripButton41A_Click(object sender, EventArgs e)
         {
             ReadFile41A(null);
         }
 
-        private void toolStripButton42_Click(object b, EventArgs e)
+        private void toolStripButton42_Click(object sender, EventArgs e)
         {
             ReadFile42(null);
         }
 
-        private void toolStripButton44_Click(object b, EventArgs e)
+        private void toolStripButton44_Click(object sender, EventArgs e)
         {
             ReadFile44(null);
         }
 
-        private void dataGridView1_DragEnter(object b, DragEventArgs e)
+        private void dataGridView1_DragEnter(object sender, DragEventArgs e)
         {
             if (e.Data.GetDataPresent(DataFormats.FileDrop))
             {
@@ -363,25 +363,25 @@ namespace FenneVio
             }
         }
 
-        private void dataGridView1_DragDrop(object b, DragEventArgs e)
+        private void dataGridView1_DragDrop(object sender, DragEventArgs e)
         {
             // Only the first of several dropped files is used. A non-.xlsx file is ignored without
             // a message.
-            string text = ((string[])e.Data.GetData(DataFormats.FileDrop))[0];
-            if (Path.GetExtension(text).ToLower().Equals(".xlsx"))
+            string fileName = ((string[])e.Data.GetData(DataFormats.FileDrop))[0];
+            if (Path.GetExtension(fileName).ToLower().Equals(".xlsx"))
             {
-                ReadFile41A(text);
+                ReadFile41A(fileName);
             }
         }
 
-        private void clearToolStripMenuItem1_Click(object b, EventArgs e)
+        private void clearToolStripMenuItem1_Click(object sender, EventArgs e)
         {
             dataGridView1.DataSource = null;
             toolStripStatusLabel1.Text = msgReady;
-            Verbose = false;
+            loaded41A = false;
         }
 
-        private void dataGridView2_DragEnter(object b, DragEventArgs e)
+        private void dataGridView2_DragEnter(object sender, DragEventArgs e)
         {
             if (e.Data.GetDataPresent(DataFormats.FileDrop))
             {
@@ -389,26 +389,26 @@ namespace FenneVio
             }
         }
 
-        private void dataGridView2_DragDrop(object b, DragEventArgs e)
+        private void dataGridView2_DragDrop(object sender, DragEventArgs e)
         {
             // The right grid always routes drops to ReadFile44, never to ReadFile42.
-            string text = ((string[])e.Data.GetData(DataFormats.FileDrop))[0];
-            if (Path.GetExtension(text).ToLower().Equals(".xlsx"))
+            string fileName = ((string[])e.Data.GetData(DataFormats.FileDrop))[0];
+            if (Path.GetExtension(fileName).ToLower().Equals(".xlsx"))
             {
-                ReadFile44(text);
+                ReadFile44(fileName);
             }
         }
 
-        private void clearToolStripMenuItem2_Click(object b, EventArgs e)
+        private void clearToolStripMenuItem2_Click(object sender, EventArgs e)
         {
             dataGridView2.DataSource = null;
             toolStripStatusLabel2.Text = CurSheetName43;
-            b04PointSquare = false;
+            loaded44 = false;
         }
 
-        private void toolStripButtonWrite_Click(object b, EventArgs e)
+        private void toolStripButtonWrite_Click(object sender, EventArgs e)
         {
-            if (!Verbose && !b04PointSquare)
+            if (!loaded41A && !loaded44)
             {
                 MessageBox.Show(Dizionario.TrMsg("No File Excel loaded"), Dizionario.TrMsg("Attention"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return;
@@ -416,35 +416,35 @@ namespace FenneVio
 
             // Both tables are loaded, so one folder receives both outputs. The folder dialog opens
             // in the directory of the 41A file.
-            if (Verbose && b04PointSquare)
+            if (loaded41A && loaded44)
             {
-                string text = SelectOutputFolder(mgrExcel.path41A);
-                if (text == null)
+                string path = SelectOutputFolder(mgrExcel.path41A);
+                if (path == null)
                 {
                     return;
                 }
 
                 // Both writers run before either result is checked. A failure in the first does
                 // not stop the second, and each failure shows its own message.
-                int num = mgrExcel.WriteGEO_File(text);
-                int num2 = mgr43.WriteReport(text);
-                if (num != 0)
+                int resultGEO = mgrExcel.WriteGEO_File(path);
+                int resultFIX = mgr43.WriteReport(path);
+                if (resultGEO != 0)
                 {
                     MessageBox.Show(Dizionario.TrMsg(mgrExcel.MsgErr), Dizionario.TrMsg("Error"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
 
-                if (num2 != 0)
+                if (resultFIX != 0)
                 {
                     MessageBox.Show(Dizionario.TrMsg(mgr43.ErrorMessage), Dizionario.TrMsg("Error"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
 
                 // The grids are cleared only when both writes return 0. After a partial failure
                 // both tables stay loaded, so the user can retry without reloading.
-                if (num == 0 && num2 == 0)
+                if (resultGEO == 0 && resultFIX == 0)
                 {
                     MessageBox.Show(null, Dizionario.TrMsg("GEO Commands - Done"), Dizionario.TrMsg("Done"));
-                    clearToolStripMenuItem1_Click(b, e);
-                    clearToolStripMenuItem2_Click(b, e);
+                    clearToolStripMenuItem1_Click(sender, e);
+                    clearToolStripMenuItem2_Click(sender, e);
                 }
 
                 return;
@@ -452,7 +452,7 @@ namespace FenneVio
 
             // Only the 41A table is loaded. The user is warned, and then only the GEO file is
             // written.
-            if (Verbose)
+            if (loaded41A)
             {
                 MessageBox.Show(Dizionario.TrMsg("No 44 file loaded: only 41A commands will be written"), Dizionario.TrMsg("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 string path = SelectOutputFolder(mgrExcel.path41A);
@@ -468,7 +468,7 @@ namespace FenneVio
                 }
 
                 MessageBox.Show(null, Dizionario.TrMsg("GEO '41A' Commands - Done"), Dizionario.TrMsg("Done"));
-                clearToolStripMenuItem1_Click(b, e);
+                clearToolStripMenuItem1_Click(sender, e);
                 return;
             }
 
@@ -484,7 +484,7 @@ namespace FenneVio
             if (mgr43.WriteReport(folder) == 0)
             {
                 MessageBox.Show(null, Dizionario.TrMsg("GEO '44' Commands - Done"), Dizionario.TrMsg("Done"));
-                clearToolStripMenuItem2_Click(b, e);
+                clearToolStripMenuItem2_Click(sender, e);
             }
             else
             {
@@ -492,12 +492,12 @@ namespace FenneVio
             }
         }
 
-        private string SelectOutputFolder(string b)
+        private string SelectOutputFolder(string filePath)
         {
-            string text = Path.GetDirectoryName(b);
+            string folder = Path.GetDirectoryName(filePath);
             FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
             folderBrowserDialog.Description = Dizionario.TrMsg("No output folder selected");
-            folderBrowserDialog.SelectedPath = text;
+            folderBrowserDialog.SelectedPath = folder;
             if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
             {
                 return folderBrowserDialog.SelectedPath;
@@ -506,7 +506,7 @@ namespace FenneVio
             return null;
         }
 
-        private void toolStripLabelWeb_Click(object b, EventArgs e)
+        private void toolStripLabelWeb_Click(object sender, EventArgs e)
         {
             // Any failure to open the browser is ignored without a message.
             try
@@ -518,16 +518,16 @@ namespace FenneVio
             }
         }
 
-        private void toolStripButtonGuide_Click(object b, EventArgs e)
+        private void toolStripButtonGuide_Click(object sender, EventArgs e)
         {
             // The guide PDF must sit in the executable's folder. Help.ShowHelp opens it with its
             // associated viewer.
-            string text = Path.GetDirectoryName(Application.ExecutablePath);
-            text = Path.Combine(text, "FenneVioUserGuide.pdf");
-            Help.ShowHelp(this, text, Dizionario.TrMsg("FenneVio User Guide 262247-T1_DDwP_N000005_01 - Rev3.1"));
+            string path = Path.GetDirectoryName(Application.ExecutablePath);
+            path = Path.Combine(path, "FenneVioUserGuide.pdf");
+            Help.ShowHelp(this, path, Dizionario.TrMsg("FenneVio User Guide 262247-T1_DDwP_N000005_01 - Rev3.1"));
         }
 
-        private void toolStripButtonInfo_Click(object b, EventArgs e)
+        private void toolStripButtonInfo_Click(object sender, EventArgs e)
         {
             // The version shown is the executing assembly's version. The window is modeless and
             // follows the docked topmost state.
@@ -536,7 +536,7 @@ namespace FenneVio
             formInfo.Show();
         }
 
-        private void toolStripButtonDock_Click(object b, EventArgs e)
+        private void toolStripButtonDock_Click(object sender, EventArgs e)
         {
             if (toolStripButtonDock.Checked)
             {
@@ -554,7 +554,7 @@ namespace FenneVio
             }
         }
 
-        private void toolStripButtonLayer_Click(object b, EventArgs e)
+        private void toolStripButtonLayer_Click(object sender, EventArgs e)
         {
             // The layer file is looked up beside the executable, not in the working directory. It
             // is opened through its shell file association.
@@ -711,7 +711,7 @@ namespace FenneVio
             // toolStripButton41A
             // 
             toolStripButton41A.Font = new Font("Segoe UI", 9F, FontStyle.Bold);
-            toolStripButton41A.Image = LocalizedResources.QuinaryIcon;
+            toolStripButton41A.Image = LocalizedResources.ExcelIcon;
             toolStripButton41A.ImageScaling = ToolStripItemImageScaling.None;
             toolStripButton41A.ImageTransparentColor = Color.Magenta;
             toolStripButton41A.Name = "toolStripButton41A";
@@ -721,7 +721,7 @@ namespace FenneVio
             // 
             // toolStripButton42
             // 
-            toolStripButton42.Image = LocalizedResources.QuinaryIcon;
+            toolStripButton42.Image = LocalizedResources.ExcelIcon;
             toolStripButton42.ImageScaling = ToolStripItemImageScaling.None;
             toolStripButton42.ImageTransparentColor = Color.Magenta;
             toolStripButton42.Name = "toolStripButton42";
@@ -732,7 +732,7 @@ namespace FenneVio
             // toolStripButton44
             // 
             toolStripButton44.Font = new Font("Segoe UI", 9F, FontStyle.Bold);
-            toolStripButton44.Image = LocalizedResources.QuinaryIcon;
+            toolStripButton44.Image = LocalizedResources.ExcelIcon;
             toolStripButton44.ImageScaling = ToolStripItemImageScaling.None;
             toolStripButton44.ImageTransparentColor = Color.Magenta;
             toolStripButton44.Name = "toolStripButton44";
@@ -749,7 +749,7 @@ namespace FenneVio
             // 
             toolStripButtonWrite.Font = new Font("Segoe UI", 9F, FontStyle.Bold);
             toolStripButtonWrite.ForeColor = Color.Blue;
-            toolStripButtonWrite.Image = LocalizedResources.PrimaryIcon;
+            toolStripButtonWrite.Image = LocalizedResources.WriteIcon;
             toolStripButtonWrite.ImageScaling = ToolStripItemImageScaling.None;
             toolStripButtonWrite.ImageTransparentColor = Color.Magenta;
             toolStripButtonWrite.Name = "toolStripButtonWrite";
@@ -762,7 +762,7 @@ namespace FenneVio
             toolStripButtonDock.Alignment = ToolStripItemAlignment.Right;
             toolStripButtonDock.CheckOnClick = true;
             toolStripButtonDock.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            toolStripButtonDock.Image = LocalizedResources.SenaryIcon;
+            toolStripButtonDock.Image = LocalizedResources.DockIcon;
             toolStripButtonDock.ImageScaling = ToolStripItemImageScaling.None;
             toolStripButtonDock.ImageTransparentColor = Color.Magenta;
             toolStripButtonDock.Name = "toolStripButtonDock";
@@ -774,7 +774,7 @@ namespace FenneVio
             // 
             toolStripLabelWeb.Alignment = ToolStripItemAlignment.Right;
             toolStripLabelWeb.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            toolStripLabelWeb.Image = LocalizedResources.QuaternaryIcon;
+            toolStripLabelWeb.Image = LocalizedResources.Logo;
             toolStripLabelWeb.ImageScaling = ToolStripItemImageScaling.None;
             toolStripLabelWeb.Name = "toolStripLabelWeb";
             toolStripLabelWeb.Size = new Size(16, 22);
@@ -785,7 +785,7 @@ namespace FenneVio
             // 
             toolStripButtonInfo.Alignment = ToolStripItemAlignment.Right;
             toolStripButtonInfo.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            toolStripButtonInfo.Image = LocalizedResources.TertiaryIcon;
+            toolStripButtonInfo.Image = LocalizedResources.InfoIcon;
             toolStripButtonInfo.ImageScaling = ToolStripItemImageScaling.None;
             toolStripButtonInfo.ImageTransparentColor = Color.Magenta;
             toolStripButtonInfo.Name = "toolStripButtonInfo";
@@ -797,7 +797,7 @@ namespace FenneVio
             // 
             toolStripButtonGuide.Alignment = ToolStripItemAlignment.Right;
             toolStripButtonGuide.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            toolStripButtonGuide.Image = LocalizedResources.SecondaryIcon;
+            toolStripButtonGuide.Image = LocalizedResources.GuideIcon;
             toolStripButtonGuide.ImageScaling = ToolStripItemImageScaling.None;
             toolStripButtonGuide.ImageTransparentColor = Color.Magenta;
             toolStripButtonGuide.Name = "toolStripButtonGuide";

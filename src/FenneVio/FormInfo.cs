@@ -43,7 +43,7 @@ public class FormInfo : Form
 		lblInfo.Text = "label2";
 		lblInfo.TextAlign = ContentAlignment.MiddleCenter;
 		pictureBox1.BorderStyle = BorderStyle.Fixed3D;
-		pictureBox1.Image = LocalizedResources.QuaternaryIcon;
+		pictureBox1.Image = LocalizedResources.Logo;
 		pictureBox1.Location = new Point(6, 7);
 		pictureBox1.Name = "pictureBox1";
 		pictureBox1.Size = new Size(185, 93);
@@ -67,12 +67,12 @@ public class FormInfo : Form
 		ResumeLayout();
 	}
 
-	public FormInfo(string b)
+	public FormInfo(string version)
 	{
 		InitializeComponent();
 		// The placeholder label text is replaced here, so it must run after InitializeComponent
 		// creates lblInfo.
-		lblInfo.Text = "Attendi. Programma in esecuzione:" + " " + b;
+		lblInfo.Text = "Attendi. Programma in esecuzione:" + " " + version;
 	}
 
 	protected override void Dispose(bool disposing)

@@ -7,17 +7,17 @@ namespace FenneVio;
 /// </summary>
 internal static class LocalizedResources
 {
-	internal static Image PrimaryIcon => Blank();
+	internal static Image WriteIcon => Blank();
 
-	internal static Image SecondaryIcon => Blank();
+	internal static Image GuideIcon => Blank();
 
-	internal static Image TertiaryIcon => Blank();
+	internal static Image InfoIcon => Blank();
 
-	internal static Image QuaternaryIcon => Blank();
+	internal static Image Logo => Blank();
 
-	internal static Image QuinaryIcon => Blank();
+	internal static Image ExcelIcon => Blank();
 
-	internal static Image SenaryIcon => Blank();
+	internal static Image DockIcon => Blank();
 
 	private static Image Blank() => new Bitmap(16, 16);
 }

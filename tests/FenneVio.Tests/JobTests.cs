@@ -80,7 +80,7 @@ public class JobTests : IDisposable
 		var loaded = Field<ExcellMgrRFI_41A>("mgrExcel");
 		CallAndCancel("ReadFile41A");
 		Assert.Same(loaded, Field<ExcellMgrRFI_41A>("mgrExcel"));
-		Assert.True(Field<bool>("Verbose"));
+		Assert.True(Field<bool>("loaded41A"));
 	}
 
 	[Fact]
@@ -96,7 +96,7 @@ public class JobTests : IDisposable
 		var loaded = Field<WorkbookImporter>("mgr43");
 		CallAndCancel("ReadFile44");
 		Assert.Same(loaded, Field<WorkbookImporter>("mgr43"));
-		Assert.True(Field<bool>("b04PointSquare"));
+		Assert.True(Field<bool>("loaded44"));
 	}
 
 	[Fact]
